@@ -72,8 +72,11 @@ namespace Galvinix.Tests
         public void ATargetOnTheVehicleKillsItPast400()
         {
             Frame(Keys.Enter);
-            Set("punteggio", 500);
             bersagli[0].posizione = nave.posizione;
+            Set("punteggio", 390);
+            Frame();
+            Assert.True(nave.vivo);
+            Set("punteggio", 500);
             Frame();
             Assert.False(nave.vivo);
             Assert.Equal(Immfin, game.At(450, 325));

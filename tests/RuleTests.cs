@@ -40,16 +40,6 @@ namespace Galvinix.Tests
         }
 
         [Fact]
-        public void NoCrashWhileTheScoreIs400OrLess()
-        {
-            Frame(Keys.Enter);
-            Set("punteggio", 390);
-            bersagli[0].posizione = nave.posizione;
-            Frame();
-            Assert.True(nave.vivo);
-        }
-
-        [Fact]
         public void TheStartScreenRevivesTheVehicleOnAnOverlap()
         {
             nave.vivo = false;
