@@ -161,12 +161,8 @@ namespace Galvinix
             tastiera = Keyboard.GetState();
 
             y_background += 10;
-            // The modulo keeps the offset in [0, viewport height) before the speed bonuses; the
-            // bonuses below can push it past the height for one frame, and the next frame's modulo
-            // wraps it back.
-            y_background %= GraphicsDevice.Viewport.Height;
             
-            // After the modulo the offset is never negative, so the score grows by 10 every frame
+            // The offset is never negative, so the score grows by 10 every frame
             // while the vehicle is alive.
             if (y_background >= 0 && nave.vivo == true)
                 punteggio = punteggio + 10;
@@ -185,6 +181,9 @@ namespace Galvinix
                 y_background = y_background + 15;
             if (punteggio > 60000)
                 y_background = y_background + 16;
+            // The modulo keeps the offset in [0, viewport height) after the speed bonuses, so the
+            // two background copies always cover the screen.
+            y_background %= GraphicsDevice.Viewport.Height;
 
             
 
