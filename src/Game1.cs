@@ -103,20 +103,20 @@ namespace Galvinix
 
         public bool inSchermo(Ogg x)
         {
-            bool ncl = false;
+            bool spostato = false;
 
             if (x.posizione.X < 100)
             {
                 // This reset also applies to the vehicle, so steering past the left limit moves it
                 // to 400.
                 x.posizione.X = 400;
-                ncl = true;
+                spostato = true;
             }
 
             if (x.posizione.Y < 0)
             {
                 x.posizione.Y = graphics.PreferredBackBufferHeight;
-                ncl = true;
+                spostato = true;
             }
 
 
@@ -124,7 +124,7 @@ namespace Galvinix
             if (x.posizione.X > 735)
             {
                 x.posizione.X = 735;
-                ncl = true;
+                spostato = true;
             }
 
             // A target falls off the bottom only once it has passed the height plus its own
@@ -133,10 +133,10 @@ namespace Galvinix
             {
                 x.posizione.Y = 0;
                 x.posizione.X = (float)(285 + (random.NextDouble() *650));
-                ncl = true;
+                spostato = true;
             }
 
-            return ncl;
+            return spostato;
 
         }
 
@@ -157,7 +157,7 @@ namespace Galvinix
                 this.Exit();
             }
 
-            bool ncl;
+            bool nessunoVivo;
             tastiera = Keyboard.GetState();
 
             y_background += 10;
@@ -199,8 +199,8 @@ namespace Galvinix
 
             inSchermo(nave);
 
-            // ncl ends true only if no target is alive, which closes the game.
-            ncl = true;
+            // nessunoVivo ends true only if no target is alive, which closes the game.
+            nessunoVivo = true;
             for (int a = 0 ; a < 3 ; a++)
             {
                  if (bersagli[a].vivo == true)
@@ -209,7 +209,7 @@ namespace Galvinix
                     // target moves 3 to 17 pixels per frame.
                     bersagli[a].posizione.Y = bersagli[a].posizione.Y + (bersagli[a].velocita - 2);
                     inSchermo(bersagli[a]);
-                    ncl = false;
+                    nessunoVivo = false;
                 }
             }
 
@@ -227,7 +227,7 @@ namespace Galvinix
                 }
             }
 
-            if (ncl == true) { this.Exit(); }
+            if (nessunoVivo == true) { this.Exit(); }
 
             tastiera2 = tastiera;
             base.Update(gameTime);
