@@ -29,7 +29,7 @@ namespace Galvinix
         Random random = new Random();
         
         KeyboardState tastiera = new KeyboardState();
-        KeyboardState tastiera2 = new KeyboardState();
+        KeyboardState tastieraPrecedente = new KeyboardState();
         
         int y_background = 0;
 
@@ -229,7 +229,7 @@ namespace Galvinix
 
             if (nessunoVivo == true) { this.Exit(); }
 
-            tastiera2 = tastiera;
+            tastieraPrecedente = tastiera;
             base.Update(gameTime);
         }
 
