@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Galvinix.Tests
 {
-    // One test for each of the game's jobs (../shared/JOBS.md).
+    // One test for each of the game's jobs.
     public class JobTests : GameTest
     {
         static readonly Color Immin = new Color(0x10, 0x20, 0x60), Immfin = new Color(0x60, 0x10, 0x10), Sfondo = new Color(0x40, 0x40, 0x40);
